@@ -27,12 +27,12 @@ namespace AnimalSounds
 
             // Locks the start screen to portrait so its layout is never rotated.
             RequestedOrientation = ScreenOrientation.Portrait;
-            SetContentView(Resource.Layout.intro_activity);
+            SetContentView(Resource.Layout.Intro);
 
-            btnAnimals = FindViewById<Button>(Resource.Id.btnIntroAnimals);
+            btnAnimals = FindViewById<Button>(Resource.Id.btnAnimals);
             btnAnimals.Click += BtnAnimals_Click;
 
-            btnFavorites = FindViewById<Button>(Resource.Id.btnIntroFavorites);
+            btnFavorites = FindViewById<Button>(Resource.Id.btnFavorites);
             btnFavorites.Click += BtnFavorites_Click;
 
         }
