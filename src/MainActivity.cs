@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -28,9 +29,15 @@ namespace AnimalSounds
         Song currentSong;
         bool showFavorites;
         bool wasPlaying;
+        bool isRepeat;
+        bool isShuffle;
+        Random random = new Random();
+        System.Timers.Timer seekBarTimer;
 
         ListView songListView;
-        TextView textViewNoFavorites;
+        TextView textViewNoFavorites, textViewCurrentDuration, textViewTotalDuration;
+        SeekBar seekBar;
+        ImageButton imageButtonStartPause, imageButtonNext, imageButtonPrevious, imageButtonRepeat, imageButtonShuffle;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -43,6 +50,14 @@ namespace AnimalSounds
 
             songListView = FindViewById<ListView>(Resource.Id.songListView);
             textViewNoFavorites = FindViewById<TextView>(Resource.Id.textViewNoFavorites);
+            textViewCurrentDuration = FindViewById<TextView>(Resource.Id.textViewCurrentDuration);
+            textViewTotalDuration = FindViewById<TextView>(Resource.Id.textViewTotalDuration);
+            seekBar = FindViewById<SeekBar>(Resource.Id.seekBar);
+            imageButtonStartPause = FindViewById<ImageButton>(Resource.Id.imageButtonStartPause);
+            imageButtonNext = FindViewById<ImageButton>(Resource.Id.imageButtonNext);
+            imageButtonPrevious = FindViewById<ImageButton>(Resource.Id.imageButtonPrevious);
+            imageButtonRepeat = FindViewById<ImageButton>(Resource.Id.imageButtonRepeat);
+            imageButtonShuffle = FindViewById<ImageButton>(Resource.Id.imageButtonShuffle);
 
             // Catalogue
             using (StreamReader reader = new StreamReader(Assets.Open("songs.json")))
@@ -57,12 +72,25 @@ namespace AnimalSounds
             songListView.Adapter = songListAdapter;
             songListView.ItemClick += SongListView_ItemClick;
 
+            // Player
+            imageButtonStartPause.Click += ImageButtonStartPause_Click;
+            imageButtonNext.Click += (sender, e) => PlayNext(1);
+            imageButtonPrevious.Click += (sender, e) => PlayNext(-1);
+            imageButtonRepeat.Click += ImageButtonRepeat_Click;
+            imageButtonShuffle.Click += ImageButtonShuffle_Click;
+            seekBar.ProgressChanged += SeekBar_ProgressChanged;
+
             backgroundAudioServiceConnection = new BackgroundAudioServiceConnection(this);
             BindService(new Intent(this, typeof(BackgroundAudioService)), backgroundAudioServiceConnection, Bind.AutoCreate);
+
+            seekBarTimer = new System.Timers.Timer(1000);
+            seekBarTimer.Elapsed += (sender, e) => RunOnUiThread(UpdateSeekBar);
+            seekBarTimer.Start();
         }
 
         protected override void OnDestroy()
         {
+            seekBarTimer.Stop();
             UnbindService(backgroundAudioServiceConnection);
             base.OnDestroy();
         }
@@ -98,18 +126,121 @@ namespace AnimalSounds
             if (currentSong != null)
             {
                 currentSong.isPlaying = false;
+                currentSong.isRepeat = false;
             }
 
             currentSong = songList[(position + songList.Count) % songList.Count];
+            currentSong.isRepeat = isRepeat;
             backgroundAudioService.CreateMediaPlayer(this, currentSong);
+            backgroundAudioService.GetMediaPlayer().Completion += MediaPlayer_Completion;
             backgroundAudioService.StartMediaPlayer();
             ShowPlaying(true);
+        }
+
+        /// <summary>
+        /// Plays the row step away from the one that plays or, with shuffle on, any other row.
+        /// </summary>
+        void PlayNext(int step)
+        {
+            int position = songList.IndexOf(currentSong);
+            if (position < 0 && step < 0)
+            {
+                // With no row playing, next starts from the first row and previous from the last.
+                position = 0;
+            }
+            if (isShuffle && songList.Count > 1)
+            {
+                PlaySong(position + 1 + random.Next(songList.Count - 1));
+            }
+            else
+            {
+                PlaySong(position + step);
+            }
         }
 
         void ShowPlaying(bool isPlaying)
         {
             currentSong.isPlaying = isPlaying;
+            imageButtonStartPause.SetImageResource(isPlaying ? Resource.Drawable.pause_mavi : Resource.Drawable.play);
             songListAdapter.NotifyDataSetChanged();
+        }
+
+        /// <summary>
+        /// Pauses what plays, starts again what is paused, or plays the first row when nothing
+        /// was played yet.
+        /// </summary>
+        void ImageButtonStartPause_Click(object sender, EventArgs e)
+        {
+            if (currentSong == null)
+            {
+                PlaySong(0);
+            }
+            else if (backgroundAudioService.IsMediaPlayerPlaying())
+            {
+                backgroundAudioService.PauseMediaPlayer();
+                ShowPlaying(false);
+            }
+            else
+            {
+                backgroundAudioService.StartMediaPlayer();
+                ShowPlaying(true);
+            }
+        }
+
+        void ImageButtonRepeat_Click(object sender, EventArgs e)
+        {
+            isRepeat = !isRepeat;
+            imageButtonRepeat.SetImageResource(isRepeat ? Resource.Drawable.repeat_48 : Resource.Drawable.repeat_48_gray);
+            Toast.MakeText(this, isRepeat ? Resource.String.repeatOn : Resource.String.repeatOff, ToastLength.Short).Show();
+            if (currentSong != null)
+            {
+                currentSong.isRepeat = isRepeat;
+                songListAdapter.NotifyDataSetChanged();
+            }
+        }
+
+        void ImageButtonShuffle_Click(object sender, EventArgs e)
+        {
+            isShuffle = !isShuffle;
+            imageButtonShuffle.SetImageResource(isShuffle ? Resource.Drawable.shuffle_48 : Resource.Drawable.shuffle_48_gray);
+            Toast.MakeText(this, isShuffle ? Resource.String.shuffle : Resource.String.sorted, ToastLength.Short).Show();
+        }
+
+        /// <summary>
+        /// With repeat on the sound plays again from the start; otherwise its row loses the play
+        /// marker.
+        /// </summary>
+        void MediaPlayer_Completion(object sender, EventArgs e)
+        {
+            if (isRepeat)
+            {
+                backgroundAudioService.StartMediaPlayer();
+            }
+            else
+            {
+                ShowPlaying(false);
+            }
+        }
+
+        void UpdateSeekBar()
+        {
+            if (backgroundAudioService?.GetMediaPlayer() == null)
+            {
+                return;
+            }
+            int current = backgroundAudioService.GetMediaPlayerCurrentPosition();
+            int total = backgroundAudioService.GetMediaPlayerDuration();
+            seekBar.Progress = util.GetProgressPercentage(current, total);
+            textViewCurrentDuration.Text = util.MilliSecondsToTimer(current);
+            textViewTotalDuration.Text = util.MilliSecondsToTimer(total);
+        }
+
+        void SeekBar_ProgressChanged(object sender, SeekBar.ProgressChangedEventArgs e)
+        {
+            if (e.FromUser && backgroundAudioService.GetMediaPlayer() != null)
+            {
+                backgroundAudioService.SeekTo(backgroundAudioService.GetMediaPlayerDuration() * e.Progress / seekBar.Max);
+            }
         }
 
         /// <summary>
