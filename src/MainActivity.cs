@@ -4,10 +4,12 @@ using System.IO;
 using System.Linq;
 using Android.App;
 using Android.Content;
+using Android.Gms.Ads;
 using Android.OS;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
+using AnimalSounds.Ad;
 using AnimalSounds.Database;
 using Newtonsoft.Json;
 
@@ -22,6 +24,7 @@ namespace AnimalSounds
     {
         internal BackgroundAudioService backgroundAudioService;
         BackgroundAudioServiceConnection backgroundAudioServiceConnection;
+        InterstitialAdOperation interstitialAdOperation;
         Util util = new Util();
 
         List<Song> songList;
@@ -80,6 +83,14 @@ namespace AnimalSounds
             imageButtonShuffle.Click += ImageButtonShuffle_Click;
             seekBar.ProgressChanged += SeekBar_ProgressChanged;
 
+            // Ads
+            AdView adView = AdOperations.GetInstance(this).BuildAdView(this, AdOperations.BANNER_ID_MAIN_ACTIVITY);
+            if (adView != null)
+            {
+                FindViewById<LinearLayout>(Resource.Id.linearLayoutBottomAll).AddView(adView);
+            }
+            interstitialAdOperation = new InterstitialAdOperation(this);
+
             backgroundAudioServiceConnection = new BackgroundAudioServiceConnection(this);
             BindService(new Intent(this, typeof(BackgroundAudioService)), backgroundAudioServiceConnection, Bind.AutoCreate);
 
@@ -107,8 +118,40 @@ namespace AnimalSounds
             textViewNoFavorites.Visibility = songList.Count == 0 ? ViewStates.Visible : ViewStates.Gone;
         }
 
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.menu, menu);
+            return true;
+        }
+
+        /// <summary>
+        /// Tell a friend shares the app's description through a chooser; send feedback mails the
+        /// developer.
+        /// </summary>
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item.ItemId == Resource.Id.tellAFriend)
+            {
+                Intent intent = new Intent(Intent.ActionSend);
+                intent.SetType("text/plain");
+                intent.PutExtra(Intent.ExtraSubject, GetString(Resource.String.shareSubject));
+                intent.PutExtra(Intent.ExtraText, GetString(Resource.String.applicationShortDescription));
+                StartActivity(Intent.CreateChooser(intent, GetString(Resource.String.menuItemTellAFriend)));
+                return true;
+            }
+            if (item.ItemId == Resource.Id.sendFeedback)
+            {
+                Intent intent = new Intent(Intent.ActionSendto, Android.Net.Uri.Parse("mailto:" + GetString(Resource.String.developerEmail)));
+                intent.PutExtra(Intent.ExtraSubject, GetString(Resource.String.sendFeedbackSubject));
+                StartActivity(intent);
+                return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
         void SongListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
+            interstitialAdOperation.ShowInterstitialAd();
             PlaySong(e.Position);
         }
 

@@ -29,12 +29,13 @@ namespace AnimalSounds.Ad
         // Constructor
         public static AdOperations GetInstance(Context context)
         {
-            // Not thread-safe, and the first context passed is kept for the life of the process.
-            // Later callers' contexts are ignored here.
+            // Not thread-safe. The latest context passed is kept, so the ad listeners reach the
+            // screen that shows the ad.
             if (adOperations == null)
             {
                 adOperations = new AdOperations(context);
             }
+            adOperations.context = context;
 
             return adOperations;
         }

@@ -77,15 +77,12 @@ namespace Android.App
 
     public enum StartCommandResult
     {
-        NotSticky = 2,
         Sticky = 1
     }
 
     [Flags]
     public enum StartCommandFlags
     {
-        Redelivery = 1,
-        Retry = 2
     }
 
     public class Application : Context
@@ -119,8 +116,6 @@ namespace Android.App
                 Phone.Post(action);
             }
         }
-
-        public void Finish() => Phone.Finish(this);
 
         protected internal virtual void OnCreate(Bundle savedInstanceState)
         {

@@ -111,12 +111,7 @@ namespace Android.Content
     {
         public ComponentName(string pkg, string cls)
         {
-            PackageName = pkg;
-            ClassName = cls;
         }
-
-        public string PackageName { get; }
-        public string ClassName { get; }
     }
 
     [Flags]
@@ -130,8 +125,6 @@ namespace Android.Content.PM
 {
     public enum ScreenOrientation
     {
-        Unspecified = -1,
-        Landscape = 0,
         Portrait = 1
     }
 }

@@ -198,9 +198,7 @@ namespace Android.Widget
 
         public enum BufferType
         {
-            Normal,
-            Spannable,
-            Editable
+            Normal
         }
     }
 
@@ -345,7 +343,7 @@ namespace Android.Widget
             if (value != progress)
             {
                 progress = value;
-                ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { SeekBar = this, Progress = value, FromUser = fromUser });
+                ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { Progress = value, FromUser = fromUser });
             }
         }
 
@@ -353,7 +351,6 @@ namespace Android.Widget
 
         public class ProgressChangedEventArgs : EventArgs
         {
-            public SeekBar SeekBar { get; set; }
             public int Progress { get; set; }
             public bool FromUser { get; set; }
         }
@@ -361,8 +358,7 @@ namespace Android.Widget
 
     public enum ToastLength
     {
-        Short,
-        Long
+        Short
     }
 
     /// <summary>Show prints the text.</summary>
@@ -422,7 +418,6 @@ namespace Android.Graphics
             public int InSampleSize { get; set; }
             public int OutWidth { get; set; }
             public int OutHeight { get; set; }
-            public string OutMimeType { get; set; }
         }
 
         /// <summary>Null when the drawable cannot be read, as on Android.</summary>
@@ -444,7 +439,6 @@ namespace Android.Graphics
             int sample = Math.Max(1, opts.InJustDecodeBounds ? 1 : opts.InSampleSize);
             opts.OutWidth = BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(16)) / sample;
             opts.OutHeight = BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(20)) / sample;
-            opts.OutMimeType = "image/png";
             return Task.FromResult(opts.InJustDecodeBounds ? null : new Bitmap(res.Phone.Name(id, "drawable"), opts.OutWidth, opts.OutHeight));
         }
     }

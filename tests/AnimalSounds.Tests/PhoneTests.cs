@@ -31,6 +31,8 @@ namespace AnimalSounds.Tests
             return phone;
         }
 
+        internal static BackgroundAudioService Service(Phone phone) => ((MainActivity)phone.Top).backgroundAudioService;
+
         internal static string[] Rows(Phone phone) => phone.Screen().Split('\n').Where(l => l.StartsWith("  row ")).ToArray();
 
         static string[] Names(Phone phone) => Rows(phone).Select(r => Regex.Match(r, "textViewName: (\\w+)").Groups[1].Value).ToArray();
@@ -54,7 +56,7 @@ namespace AnimalSounds.Tests
             var phone = Start();
 
             phone.Do("item 3");
-            Assert.True(((MainActivity)phone.Top).backgroundAudioService.IsMediaPlayerPlaying());
+            Assert.True(Service(phone).IsMediaPlayerPlaying());
             Assert.EndsWith("imageView_play: sound_32", Rows(phone)[3]);
 
             phone.Do("item 5");

@@ -10,8 +10,6 @@ namespace AnimalSounds.Tests
     /// <summary>The player controls on the list, run on the stand-in phone.</summary>
     public class PlayerTests
     {
-        static BackgroundAudioService Service(Phone phone) => ((MainActivity)phone.Top).backgroundAudioService;
-
         static string[] Lines(string text) => text.Split('\n');
 
         static int PlayingRow(Phone phone)
