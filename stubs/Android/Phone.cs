@@ -261,7 +261,8 @@ namespace Android
                 case "item":
                     var list = Find<ListView>();
                     var row = Row(words[1]);
-                    return () => list.PerformItemClick(row, list.Children.IndexOf(row), list.Children.IndexOf(row));
+                    int position = list.Children.IndexOf(row);
+                    return () => list.PerformItemClick(row, position, position);
                 case "menu":
                     id = IdOf(words[1]);
                     var activity = Top ?? throw new ArgumentException("The app is closed.");
