@@ -95,6 +95,14 @@ namespace Android
             return System.IO.File.Exists(path) ? path : throw new Resources.NotFoundException(folder + "/" + name + extension);
         }
 
+        /// <summary>The name of the drawable with this id, once its picture is found.</summary>
+        internal string Drawable(int id)
+        {
+            var name = Name(id, "drawable");
+            File("drawable", name, ".png");
+            return name;
+        }
+
         /// <summary>
         /// "@string/x" gives the string; "@drawable/x", "@style/x", "@+id/x" and the like give the
         /// name once the resource is found. Anything else is plain text.

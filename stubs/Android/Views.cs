@@ -45,7 +45,7 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) => BackgroundColor = color;
 
-        public void SetBackgroundResource(int resid) => Background = Phone.Resolve("@drawable/" + Phone.Name(resid, "drawable"));
+        public void SetBackgroundResource(int resid) => Background = Phone.Drawable(resid);
 
         public T FindViewById<T>(int id) where T : View => All().OfType<T>().FirstOrDefault(v => v.Id == id);
 
@@ -219,7 +219,7 @@ namespace Android.Widget
 
         public void SetImageBitmap(Bitmap bm) => Image = bm?.Name;
 
-        public void SetImageResource(int resId) => Image = Phone.Resolve("@drawable/" + Phone.Name(resId, "drawable"));
+        public void SetImageResource(int resId) => Image = Phone.Drawable(resId);
 
         internal override void Inflate(XElement element)
         {
@@ -424,9 +424,11 @@ namespace Android.Graphics
         public static Task<Bitmap> DecodeResourceAsync(Resources res, int id, Options opts)
         {
             var header = new byte[24];
+            string name;
             try
             {
-                using (var file = File.OpenRead(res.Phone.File("drawable", res.Phone.Name(id, "drawable"), ".png")))
+                name = res.Phone.Name(id, "drawable");
+                using (var file = File.OpenRead(res.Phone.File("drawable", name, ".png")))
                 {
                     file.ReadExactly(header);
                 }
@@ -439,7 +441,7 @@ namespace Android.Graphics
             int sample = Math.Max(1, opts.InJustDecodeBounds ? 1 : opts.InSampleSize);
             opts.OutWidth = BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(16)) / sample;
             opts.OutHeight = BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(20)) / sample;
-            return Task.FromResult(opts.InJustDecodeBounds ? null : new Bitmap(res.Phone.Name(id, "drawable"), opts.OutWidth, opts.OutHeight));
+            return Task.FromResult(opts.InJustDecodeBounds ? null : new Bitmap(name, opts.OutWidth, opts.OutHeight));
         }
     }
 }
