@@ -19,6 +19,8 @@ namespace AnimalSounds
         Activity activity;
         bool showFavorites;
         private LargeBitmapOperations largeBitmapOperations;
+        // The image each row view asked for last, so a late load for a recycled row is dropped.
+        Dictionary<ImageView, int> requestedImages = new Dictionary<ImageView, int>();
 
         bool showNameEng = true;
         string language = "en";
@@ -210,15 +212,17 @@ namespace AnimalSounds
         }
 
         /// <summary>
-        /// async void: the bitmap is set after GetView has returned. A recycled view may receive a
-        /// late image from an earlier row. The target size is 180x120.
+        /// async void: the bitmap is set after GetView has returned. A recycled view only takes the
+        /// image it asked for last, not a late one from an earlier row. The target size is 180x120.
         /// </summary>
         private async void SetImageBitmap(ImageView imageView, int resourceID)
         {
+            requestedImages[imageView] = resourceID;
             BitmapFactory.Options options = await this.largeBitmapOperations.GetBitmapOptionsOfImage(this.activity.Resources, resourceID);
             using (Bitmap bitmap = await largeBitmapOperations.LoadScaledDownBitmapForDisplayAsync(activity.Resources, resourceID, options, 180, 120))
             {
-                imageView.SetImageBitmap(bitmap);
+                if (requestedImages[imageView] == resourceID)
+                    imageView.SetImageBitmap(bitmap);
             }
         }
     }

@@ -134,7 +134,7 @@ namespace AnimalSounds
         internal string GetHtmlText(string text, string secondText)
         {
             string htmlText = "<b>" + "<font color='" + "#FFFFFF" + "'>" + text;
-            htmlText += "</font>" + "<br>" + "<font color='" + "#FFFFFF" + "'>" + "<small>" + secondText + "<small>";
+            htmlText += "</font>" + "<br>" + "<font color='" + "#FFFFFF" + "'>" + "<small>" + secondText + "</small>";
             htmlText += "</font>" + "</br>";
             htmlText += "</b>";
 

@@ -42,6 +42,9 @@ namespace AnimalSounds.Database
                         c.ExecuteNonQuery();
                     }
                 }
+
+                // Close the connection to release the channel
+                connection.Close();
             }
         }
 
