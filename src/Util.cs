@@ -167,14 +167,14 @@ namespace AnimalSounds
                 */
                 DisplayMetrics displayMetrics = new DisplayMetrics();
                 activity.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
-                // Pixels divided by density gives width in dp, not inches. Example: 1080 px at
-                // density 3.0 is 360 dp, so it is locked to portrait.
-                var yInches = displayMetrics.WidthPixels / displayMetrics.Density;
+                // Pixels divided by density gives width in dp. Example: 1080 px at density 3.0 is
+                // 360 dp, so it is locked to portrait.
+                var widthDp = displayMetrics.WidthPixels / displayMetrics.Density;
 
                 System.Console.WriteLine("WidthPixels : " + displayMetrics.WidthPixels.ToString());
                 System.Console.WriteLine("Density : " + displayMetrics.Density.ToString());
 
-                if (yInches < 720)
+                if (widthDp < 720)
                 {
                     return false;
                 }
