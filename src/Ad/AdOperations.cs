@@ -134,7 +134,7 @@ namespace AnimalSounds.Ad
             }
             
             // A new interstitial is built on every call and shown as soon as it loads.
-            InterstitialAd interstitialAd = AdWrapper.ConstructFullPageAdd(context, unitID);
+            InterstitialAd interstitialAd = AdWrapper.ConstructFullPageAd(context, unitID);
             MyAdListener myAdListener = new MyAdListener();
 
             myAdListener.AdLoaded += () =>

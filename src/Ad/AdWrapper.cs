@@ -8,7 +8,7 @@ namespace AnimalSounds.Ad
         /// <summary>
         /// The unit ID is set at construction, before any request is loaded.
         /// </summary>
-        public static InterstitialAd ConstructFullPageAdd(Context con, string UnitID)
+        public static InterstitialAd ConstructFullPageAd(Context con, string UnitID)
         {
             return new InterstitialAd(con) { AdUnitId = UnitID };
         }
