@@ -34,9 +34,7 @@ namespace AnimalSounds
             options.InJustDecodeBounds = false;
 
 
-            Bitmap newImage = await BitmapFactory.DecodeResourceAsync(res, resourceID, options);
-            
-            return newImage;
+            return await BitmapFactory.DecodeResourceAsync(res, resourceID, options);
         }
 
         public static int CalculateInSampleSize(BitmapFactory.Options options, int reqWidth, int reqHeight)
@@ -56,8 +54,8 @@ namespace AnimalSounds
 
                 // Calculate the largest inSampleSize value that is a power of 2 and 
                 // keeps both height and width larger than the requested height and width.
-                while (((int)halfHeight / inSampleSize) > reqHeight
-                        && ((int)halfWidth / inSampleSize) > reqWidth)
+                while ((halfHeight / inSampleSize) > reqHeight
+                        && (halfWidth / inSampleSize) > reqWidth)
                 {
                     // Doubling keeps the value a power of two, which the decoder handles exactly.
                     // Example: 2000x1500 for 400x300 gives halves 1000x750, and 2 then 4 is

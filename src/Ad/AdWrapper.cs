@@ -23,8 +23,7 @@ namespace AnimalSounds.Ad
         }
         public static AdView ConstructStandardBanner(Context con, AdSize adsize, string UnitID)
         {
-            var ad = new AdView(con) { AdSize = adsize, AdUnitId = UnitID };
-            return ad;
+            return new AdView(con) { AdSize = adsize, AdUnitId = UnitID };
         }
         /// <summary>
         /// Like the interstitial overload, this loads immediately with a default request.

@@ -42,13 +42,10 @@ namespace AnimalSounds.Database
             {
                 var sqliteFilename = "SilentAnimalSoundsFavoriteDatabase.db3";   
 
-                string libraryPath = null;
-
                 // Documents folder
-                libraryPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                string libraryPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
-                var path = Path.Combine(libraryPath, sqliteFilename);
-                return path;
+                return Path.Combine(libraryPath, sqliteFilename);
             }
         }
 
